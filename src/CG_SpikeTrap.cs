@@ -1,0 +1,63 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class CG_SpikeTrap : MonoBehaviour
+{
+    [SerializeField]
+    private GameObject trap;
+    [SerializeField]
+    private float timer = 1.5f; //time between traps
+    [SerializeField]
+    private float raise = 0.6f; //how high the spike goes
+
+    [SerializeField]
+    private AudioClip spikeClip;
+
+    private AudioSource audioSource;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        audioSource = GetComponent<AudioSource>();
+    }
+
+    /// <summary>
+    /// Every entry starts its own raise and lower pair, so entering again stacks more cycles.
+    /// </summary>
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "Player")
+        {
+            StartCoroutine(DelayUp());
+            StartCoroutine(DelayDown());
+        }
+    }
+
+    IEnumerator DelayUp()
+    {
+        yield return new WaitForSeconds(timer);
+        trap.transform.Translate(0, raise, 0);
+        PlaySpikeClip();
+        // Sets the collider size to (1,1,1) only while raised.
+        trap.GetComponent<BoxCollider>().size = new Vector3(1, 1, 1); //makes collider bigger so player has enough time to react
+    }
+
+    IEnumerator DelayDown()
+    {
+        // Lowers the trap one timer after it rose, e.g. up at 1.5 seconds and down at 3.
+        yield return new WaitForSeconds(timer * 2);
+        trap.transform.Translate(0, -raise, 0);
+        trap.GetComponent<BoxCollider>().size = new Vector3(0, 0, 0); //makes collider tiny so player can actually walk by
+    }
+
+    private void PlaySpikeClip()
+    {
+        // Plays only if an AudioSource exists; spikeClip is never assigned, so the clip set on
+        // that source plays.
+        if (GetComponent<AudioSource>() != null)
+        {
+            audioSource.Play();
+        }
+    }
+}
