@@ -32,9 +32,8 @@ public class CG_Pull : MonoBehaviour
     IEnumerator Pull(Collider hit){
         SphereCollider temp = this.GetComponent<SphereCollider>();
         yield return new WaitForSeconds(0.1f);
-        // Moves the player by this object's world position scaled by deltaTime, so the pull
-        // depends on where the object sits, not on where the player is.
-        hit.transform.position -= transform.position * Time.deltaTime;
+        // Moves the player a share of the way toward this object, scaled by deltaTime.
+        hit.transform.position += (transform.position - hit.transform.position) * Time.deltaTime;
         hit.GetComponent<CharacterController>().center = temp.center;
     }
 }

@@ -53,10 +53,10 @@ public class CG_SpikeTrap : MonoBehaviour
 
     private void PlaySpikeClip()
     {
-        // Plays only if an AudioSource exists; spikeClip is never assigned, so the clip set on
-        // that source plays.
+        // Plays only if an AudioSource exists.
         if (GetComponent<AudioSource>() != null)
         {
+            audioSource.clip = spikeClip;
             audioSource.Play();
         }
     }

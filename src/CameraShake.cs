@@ -10,12 +10,12 @@ public class CameraShake : MonoBehaviour
     private float magnitude = 0.4f;
 
     /// <summary>
-    /// Offsets are applied around the world position captured at start but written to
-    /// localPosition, and the camera is put back there when the time runs out.
+    /// Offsets are applied around the local position captured at start, and the camera is put
+    /// back there when the time runs out.
     /// </summary>
     public IEnumerator Shake()
     {
-        Vector3 origionalPos = transform.position;
+        Vector3 origionalPos = transform.localPosition;
         float elapsedTime = 0.0f;
 
         while (elapsedTime < duration)
