@@ -136,7 +136,9 @@ public static class Scenes
             ("travelspeed", 2f), ("pauseTime", 1f), ("Waypoints", new[] { new Vector2(3, 0) }));
 
         Add<TPS_MovingPlatform>(Platform("MovingPlatform", objects[3], 88, 3), ("pauseTime", 1f), ("Waypoints", new[] { new Vector2(6, 0) }), ("travelspeed", 3f));
-        Add<RBH_Projectile>(Platform("Projectile", objects[3], 98, 3), ("travelspeed", 3f), ("pauseTime", 1f), ("HorizontalTravelDistance", 6f), ("VerticalTravelDistance", 0f));
+        GameObject projectile = Platform("Projectile", objects[3], 98, 3);
+        Add<RBH_Projectile>(projectile, ("travelspeed", 3f), ("pauseTime", 1f), ("HorizontalTravelDistance", 6f), ("VerticalTravelDistance", 0f));
+        Add<TPS_PlatformTrigger>(Trigger(Make("ProjectileTop", projectile.transform, 98, 3), 3, 0.4f, 0.4f).gameObject);
         Add<RBH_SpearShaft>(Platform("SpearShaft", objects[3], 107, 3));
 
         GameObject wheel = Piece("Wheel", objects[4], 120, 5.5f);
@@ -157,7 +159,7 @@ public static class Scenes
         {
             Add<RBH_LuggagePlatform>(bag);
         }
-        Add<TPS_Credits>(Make("Credits", null, 30, 0.6f), ("luggage", luggage), ("distance", 40f), ("interval", 2), ("speed", 4f));
+        Add<TPS_Credits>(Make("Credits", null, 30, 0.6f), ("luggage", luggage), ("distance", 20f), ("interval", 2), ("speed", 4f));
         GameObject menu = Make("Menu", null, 0, 0);
         Add<Canvas>(menu);
         GameObject names = Screen("Names", menu, true);

@@ -106,6 +106,25 @@ public class MenuTests : Play
     }
 
     [Fact]
+    public void TheAirportMovesAgainstThePlayerAndSpawnsMovesAndDropsPlanes()
+    {
+        Run("hold D 40");
+        Transform airport = Find("Airport").transform;
+        Assert.Equal(10 - 0.1f * Player.transform.position.x, airport.position.x, 3);
+        int frames = 0;
+        while (airport.childCount == 0 && frames++ < 1500)
+        {
+            Run("wait 1");
+        }
+        Transform plane = airport.GetChild(0);
+        float spawned = plane.position.x;
+        Run("wait 30");
+        Assert.True(plane.position.x < spawned - 2);
+        Run("wait 500");
+        Assert.True(plane == null || plane.position.x > spawned);
+    }
+
+    [Fact]
     public void TheExitDoorAndTheQuitButtonEndTheGame()
     {
         Run("hold D 200");
