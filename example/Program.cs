@@ -112,7 +112,7 @@ public static class Host
             CG_Player player = body.GetComponent<CG_Player>();
             CharacterController controller = body.GetComponent<CharacterController>();
             Output.WriteLine("player at " + Place(body.transform) + ", room " + (player.curRoom == null ? "-" : player.curRoom.name) + ", deaths " + player.deaths
-                + (player.IsAlive ? ", alive" : ", dying") + (controller.isGrounded ? ", on the ground" : ", in the air") + ", height " + body.transform.localScale.y
+                + (player.IsAlive ? ", alive" : ", dying") + (body.GetComponent<Animator>().GetBool("Run") ? ", running" : "") + (controller.isGrounded ? ", on the ground" : ", in the air") + ", height " + body.transform.localScale.y
                 + ", speed " + Place(player.moveDirection) + (body.transform.parent == null ? "" : ", riding " + body.transform.parent.name));
         }
         if (CG_GM.Gm != null)

@@ -19,7 +19,7 @@ namespace UnityEngine
         private static readonly List<Routine> routines = new List<Routine>();
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-        public static int Frame { get; private set; }
+        internal static int Frame { get; private set; }
         public static bool Quitting { get; internal set; }
         internal static float RealTime { get; private set; }
 

@@ -92,7 +92,6 @@ namespace UnityEngine
     public class ControllerColliderHit
     {
         public GameObject gameObject { get; internal set; }
-        public Collider collider { get; internal set; }
 
         public Transform transform
         {
@@ -174,7 +173,7 @@ namespace UnityEngine
             velocity = Time.deltaTime > 0 ? (transform.position - start) / Time.deltaTime : Vector3.zero;
             foreach (Collider hit in hits.Distinct())
             {
-                gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { gameObject = hit.gameObject, collider = hit });
+                gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { gameObject = hit.gameObject });
             }
             return flags;
         }
