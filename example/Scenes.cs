@@ -37,9 +37,20 @@ public static class Scenes
         Input.SetButton("Jump", KeyCode.Space);
         Input.SetButton("Dash", KeyCode.X);
         Input.SetButton("Submit", KeyCode.Return);
-        SceneManager.AddScene("MainMenu", MainMenu);
-        SceneManager.AddScene("Egypt", Egypt);
-        SceneManager.AddScene("Credits", Credits);
+        SceneManager.AddScene("MainMenu", () => Build(MainMenu));
+        SceneManager.AddScene("Egypt", () => Build(Egypt));
+        SceneManager.AddScene("Credits", () => Build(Credits));
+    }
+
+    /// <summary>
+    /// Forgets the buttons, screens and pieces of the scene just unloaded, then builds the next.
+    /// </summary>
+    private static void Build(Action scene)
+    {
+        Buttons.RemoveAll(b => b.button == null);
+        Screens.RemoveAll(s => s == null);
+        Pieces.RemoveAll(p => p == null);
+        scene();
     }
 
     private static void MainMenu()
@@ -115,7 +126,7 @@ public static class Scenes
         GameObject spikeZone = Piece("SpikeTrap", objects[1], 36, 2);
         Trigger(spikeZone, 3, 4, 0);
         GameObject spike = Piece("Spike", spikeZone, 36, -0.6f);
-        Trigger(spike, 0, 0, 0);
+        Trigger(spike, 0, 0, 0).size = Vector3.zero;
         Add<TPS_Trap>(spike);
         Add<AudioSource>(spikeZone);
         Add<CG_SpikeTrap>(spikeZone, ("trap", spike), ("timer", 1.5f), ("raise", 0.6f), ("spikeClip", new AudioClip("spike", 0.5f)));
@@ -334,7 +345,7 @@ public static class Scenes
     private static BoxCollider Trigger(GameObject target, float width, float height, float centerY)
     {
         BoxCollider box = Add<BoxCollider>(target);
-        box.size = new Vector3(width, height, width == 0 ? 0 : 4);
+        box.size = new Vector3(width, height, 4);
         box.center = new Vector3(0, centerY, 0);
         box.isTrigger = true;
         return box;

@@ -64,7 +64,6 @@ public class MenuTests : Play
     {
         PlayerPrefs.SetFloat("EgyptHighscore1", 3725.5f);
         PlayerPrefs.SetFloat("EgyptHighscore2", 65.25f);
-        Host.Execute("wait 1");
         SceneManager.LoadScene("MainMenu");
         Run("wait 2");
         Assert.Equal("1: 01:02:05:500", Find("Best1").GetComponent<TextMesh>().text);

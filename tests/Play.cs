@@ -1,5 +1,4 @@
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -50,10 +49,5 @@ public abstract class Play
     protected static GameObject Find(string name)
     {
         return GameObject.Find(name);
-    }
-
-    protected static T Field<T>(object target, string name)
-    {
-        return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
     }
 }

@@ -33,11 +33,6 @@ namespace UnityEngine
             get { return new Vector3(0.5f, 0.5f, 0.5f); }
         }
 
-        internal bool Live
-        {
-            get { return enabled && !destroyed && gameObject.activeInHierarchy; }
-        }
-
         internal Vector3 Min
         {
             get { return Bound(-1); }
@@ -146,6 +141,7 @@ namespace UnityEngine
                     continue;
                 }
                 float allowed = wanted;
+                Vector3 min = Min, max = Max;
                 List<(Collider, float)> gaps = new List<(Collider, float)>();
                 foreach (Collider solid in solids)
                 {
@@ -153,7 +149,7 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    float gap = motion[axis] > 0 ? solid.Min[axis] - Max[axis] : Min[axis] - solid.Max[axis];
+                    float gap = motion[axis] > 0 ? solid.Min[axis] - max[axis] : min[axis] - solid.Max[axis];
                     if (gap >= -Skin && gap < wanted)
                     {
                         gaps.Add((solid, gap));
