@@ -76,7 +76,7 @@ namespace UnityEngine
                     routines.Remove(routine);
                 }
             }
-            foreach (Animator animator in GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Animator>()).ToList())
+            foreach (Animator animator in Object.FindObjectsOfType<Animator>())
             {
                 animator.Tick();
             }
@@ -84,9 +84,9 @@ namespace UnityEngine
             SceneManager.LoadPending();
         }
 
-        private static List<MonoBehaviour> Behaviours()
+        private static MonoBehaviour[] Behaviours()
         {
-            return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            return Object.FindObjectsOfType<MonoBehaviour>();
         }
 
         private static void Each(string message)

@@ -182,9 +182,9 @@ namespace UnityEngine
     {
         private static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        internal static IEnumerable<Collider> Live()
+        internal static List<Collider> Live()
         {
-            return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+            return Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToList();
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace UnityEngine
 
         internal static void Triggers()
         {
-            List<Collider> live = Live().ToList();
+            List<Collider> live = Live();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             foreach (CharacterController controller in live.OfType<CharacterController>())
             {
