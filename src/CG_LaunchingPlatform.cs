@@ -44,7 +44,7 @@ public class CG_LaunchingPlatform : MonoBehaviour
     {
         if (move)
         {
-            transform.position = Vector2.MoveTowards(transform.position, target, travelspeed * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, new Vector3(target.x, target.y, transform.position.z), travelspeed * Time.deltaTime);
 
             // Exact match works because MoveTowards lands on the target once the remaining
             // distance is within one step.

@@ -124,8 +124,8 @@ public class CG_Player : MonoBehaviour {
                             Instantiate(jumpDust, new Vector3(transform.position.x, transform.position.y - 1f, transform.position.z - 1f), Quaternion.identity);
                     }
                     grounded = true;
-                    // Touching the ground gives back the dash.
-                    CanDash = true;
+                    // Touching the ground gives back the dash once the running one is over.
+                    CanDash = dashSpeed == 1;
                     #region Horizontal Input
 
                     if (Input.GetAxis("Horizontal") == 0) //If player isn't using joystick
@@ -153,9 +153,11 @@ public class CG_Player : MonoBehaviour {
 
 						if(Input.GetAxis("Horizontal") > 0){ //if player moves right
 							sprite.flipX = false;
+                            isRight = true;
 						}
 						else if(Input.GetAxis("Horizontal") < 0){ //if player moves left
 							sprite.flipX = true;
+                            isRight = false;
 						}
 					}
 

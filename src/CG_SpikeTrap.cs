@@ -15,6 +15,7 @@ public class CG_SpikeTrap : MonoBehaviour
     private AudioClip spikeClip;
 
     private AudioSource audioSource;
+    private bool cycling;
 
     // Start is called before the first frame update
     void Start()
@@ -23,12 +24,13 @@ public class CG_SpikeTrap : MonoBehaviour
     }
 
     /// <summary>
-    /// Every entry starts its own raise and lower pair, so entering again stacks more cycles.
+    /// An entry starts a raise and lower pair unless one is still running.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player" && !cycling)
         {
+            cycling = true;
             StartCoroutine(DelayUp());
             StartCoroutine(DelayDown());
         }
@@ -49,6 +51,7 @@ public class CG_SpikeTrap : MonoBehaviour
         yield return new WaitForSeconds(timer * 2);
         trap.transform.Translate(0, -raise, 0);
         trap.GetComponent<BoxCollider>().size = new Vector3(0, 0, 0); //makes collider tiny so player can actually walk by
+        cycling = false;
     }
 
     private void PlaySpikeClip()

@@ -9,13 +9,22 @@ public class CameraShake : MonoBehaviour
     [SerializeField]
     private float magnitude = 0.4f;
 
+    private Vector3 origionalPos;
+
     /// <summary>
-    /// Offsets are applied around the local position captured at start, and the camera is put
-    /// back there when the time runs out.
+    /// Takes the rest position once, so shakes that overlap all put the camera back there.
+    /// </summary>
+    void Start()
+    {
+        origionalPos = transform.localPosition;
+    }
+
+    /// <summary>
+    /// Offsets are applied around the local rest position, and the camera is put back there when
+    /// the time runs out.
     /// </summary>
     public IEnumerator Shake()
     {
-        Vector3 origionalPos = transform.localPosition;
         float elapsedTime = 0.0f;
 
         while (elapsedTime < duration)

@@ -36,7 +36,7 @@ public class RBH_Projectile : MonoBehaviour
 			if (AtoB == true)
 			{
 				// MoveTowards lands exactly on B, so the exact equality checks below can match.
-				transform.position = Vector2.MoveTowards(transform.position, B, travelspeed * Time.deltaTime);
+				transform.position = Vector3.MoveTowards(transform.position, new Vector3(B.x, B.y, transform.position.z), travelspeed * Time.deltaTime);
 			}
 			else if (transform.position.x == B.x && transform.position.y == B.y)
 			{
@@ -45,7 +45,7 @@ public class RBH_Projectile : MonoBehaviour
 				}
 				// On the way back, once the object is at B, the player is released and the object
 				// snaps straight to A.
-				transform.position = A;
+				transform.position = new Vector3(A.x, A.y, transform.position.z);
             }
 
 			if (AtoB == true)

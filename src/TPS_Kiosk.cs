@@ -8,6 +8,7 @@ public class TPS_Kiosk : MonoBehaviour
     [SerializeField] private GameObject text;
     [SerializeField] private GameObject options;
     [SerializeField] private CG_Player player;
+    private bool playerInside;
 
     // Start is called before the first frame update
     void Start()
@@ -18,25 +19,9 @@ public class TPS_Kiosk : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
-    }
-
-    /// <summary>
-    /// show text
-    /// </summary>
-    private void OnTriggerEnter(Collider other)
-    {
-        // Shows the prompt for any collider that enters, not only the player.
-        text.SetActive(true);
-    }
-
-    /// <summary>
-    /// shows options and allows player to create save file
-    /// </summary>
-    private void OnTriggerStay(Collider other)
-    {
-        // GetButtonDown is true for just one frame, so each press toggles the options once.
-        if(other.tag == "Player" && Input.GetButtonDown("Submit"))
+        // GetButtonDown is true for just one frame, so reading it here, once a frame, toggles the
+        // options once for each press.
+        if(playerInside && Input.GetButtonDown("Submit"))
         {
             if(options.activeSelf == false)
             {
@@ -50,11 +35,37 @@ public class TPS_Kiosk : MonoBehaviour
     }
 
     /// <summary>
+    /// show text
+    /// </summary>
+    private void OnTriggerEnter(Collider other)
+    {
+        // Shows the prompt for any collider that enters, not only the player.
+        text.SetActive(true);
+    }
+
+    /// <summary>
+    /// lets the player, while here, show options and create a save file
+    /// </summary>
+    private void OnTriggerStay(Collider other)
+    {
+        // Physics steps may come zero or several times a frame, so this only notes that the
+        // player stands here and Update reads the press.
+        if(other.tag == "Player")
+        {
+            playerInside = true;
+        }
+    }
+
+    /// <summary>
     /// hides text
     /// </summary>
     private void OnTriggerExit(Collider other)
     {
         // Hides the prompt when any collider leaves.
         text.SetActive(false);
+        if(other.tag == "Player")
+        {
+            playerInside = false;
+        }
     }
 }

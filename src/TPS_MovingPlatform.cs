@@ -43,7 +43,7 @@ public class TPS_MovingPlatform : MonoBehaviour
 	{
         if (move)
         {
-            transform.position = Vector2.MoveTowards(transform.position, target, travelspeed * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, new Vector3(target.x, target.y, transform.position.z), travelspeed * Time.deltaTime);
 
             // MoveTowards lands exactly on the target, so exact equality works here.
             if (transform.position.x == target.x && transform.position.y == target.y)

@@ -83,6 +83,12 @@ public class LevelTests : Play
         Assert.Equal("spike", source.clip.name);
         Run("wait 90");
         Assert.Equal(-0.6f, spike.position.y, 2);
+        Place(30, 1);
+        Place(35, 1);
+        Place(30, 1);
+        Place(35, 1);
+        Run("wait 90");
+        Assert.Equal(0, spike.position.y, 2);
     }
 
     [Fact]
@@ -123,6 +129,9 @@ public class LevelTests : Play
         Assert.True(Player.moveDirection.y > 5);
         Run("wait 150");
         Assert.Equal(74, launcher.position.x, 1);
+        launcher.position = new Vector3(74, launcher.position.y, 2);
+        Run("wait 100");
+        Assert.Equal(2, launcher.position.z);
     }
 
     [Fact]
@@ -143,6 +152,11 @@ public class LevelTests : Play
         Run("wait 60");
         Assert.Equal(moving.position.x - start, Player.transform.position.x - start, 1);
         Place(moving.position.x, 1);
+        Transform projectile = Find("Projectile").transform;
+        moving.position = new Vector3(moving.position.x, moving.position.y, 2);
+        projectile.position = new Vector3(projectile.position.x, projectile.position.y, 2);
+        Run("wait 130");
+        Assert.Equal(new[] { 2f, 2f }, new[] { moving.position.z, projectile.position.z });
         Place(115, 1);
         Transform seat = Find("Seat").transform;
         Place(seat.position.x, seat.position.y + 1.3f);

@@ -45,6 +45,11 @@ public class PlayerTests : Play
         Assert.Empty(Object.FindObjectsOfType<RBH_ParticleSystem>());
         Assert.Equal(rest.x, camera.localPosition.x);
         Assert.Equal(rest.y, camera.localPosition.y);
+        Run("hold S,L", "wait 5", "hold S,L", "wait 60");
+        Assert.Equal(rest.x, camera.localPosition.x);
+        Assert.Equal(rest.y, camera.localPosition.y);
+        Run("hold LeftArrow 20", "wait 30", "hold L");
+        Assert.Equal(-8, Player.moveDirection.x, 1);
     }
 
     [Fact]
@@ -56,6 +61,8 @@ public class PlayerTests : Play
         Assert.True(Player.moveDirection.x > -2);
         Run("wait 60", "hold A,L");
         Assert.Equal(-8, Player.moveDirection.x, 1);
+        Run("wait 60", "hold S,L", "wait 1", "hold L", "wait 60", "hold J", "wait 10");
+        Assert.True(Player.transform.position.y > 2.5f);
     }
 
     [Fact]

@@ -43,28 +43,9 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// Steps from current toward target by at most maxDistanceDelta, landing on the target.
-        /// </summary>
-        public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-        {
-            Vector2 difference = target - current;
-            float distance = difference.magnitude;
-            if (distance <= maxDistanceDelta || distance == 0)
-            {
-                return target;
-            }
-            return current + difference * (maxDistanceDelta / distance);
-        }
-
         public static Vector2 operator +(Vector2 a, Vector2 b)
         {
             return new Vector2(a.x + b.x, a.y + b.y);
-        }
-
-        public static Vector2 operator -(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x - b.x, a.y - b.y);
         }
 
         public static Vector2 operator *(Vector2 a, float d)
@@ -147,6 +128,20 @@ namespace UnityEngine
         {
             t = Math.Clamp(t, 0, 1);
             return a + (b - a) * t;
+        }
+
+        /// <summary>
+        /// Steps from current toward target by at most maxDistanceDelta, landing on the target.
+        /// </summary>
+        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
+        {
+            Vector3 difference = target - current;
+            float distance = difference.magnitude;
+            if (distance <= maxDistanceDelta || distance == 0)
+            {
+                return target;
+            }
+            return current + difference * (maxDistanceDelta / distance);
         }
 
         public static Vector3 operator +(Vector3 a, Vector3 b)
