@@ -5,13 +5,13 @@ using UnityEngine;
 /// </summary>
 public class TPS_Trap : MonoBehaviour
 {
-    private bool IsGay = false;
+    private bool IsDisabled = false;
     private GameObject player;
 
     void OnTriggerEnter(Collider other)
     {
-        // Needs the flag to be false before the trap can act.
-        if(other.tag == "Player" && IsGay == false)
+        // Acts only while the trap is not disabled.
+        if(other.tag == "Player" && IsDisabled == false)
         {
             player = other.gameObject;
             // Only calls PreKill on a living player, so overlapping traps do not kill twice.
