@@ -395,7 +395,7 @@ public class CG_Player : MonoBehaviour {
     /// </summary>
     IEnumerator dashTimer()
     {
-        float orig = gravity;
+        float origGravity = gravity;
         float origJumpSpeed = jumpSpeed;
         CanDash = false;
         dashSpeed = 8;
@@ -463,7 +463,7 @@ public class CG_Player : MonoBehaviour {
 
         yield return new WaitForSeconds(0.05f);
         jumpSpeed = origJumpSpeed;
-        gravity = orig;
+        gravity = origGravity;
         dashSpeed = 1;
     }
 

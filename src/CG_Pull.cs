@@ -30,10 +30,10 @@ public class CG_Pull : MonoBehaviour
     }
 
     IEnumerator Pull(Collider hit){
-        SphereCollider temp = this.GetComponent<SphereCollider>();
+        SphereCollider sphere = GetComponent<SphereCollider>();
         yield return new WaitForSeconds(0.1f);
         // Moves the player a share of the way toward this object, scaled by deltaTime.
         hit.transform.position += (transform.position - hit.transform.position) * Time.deltaTime;
-        hit.GetComponent<CharacterController>().center = temp.center;
+        hit.GetComponent<CharacterController>().center = sphere.center;
     }
 }

@@ -9,14 +9,14 @@ public class CameraShake : MonoBehaviour
     [SerializeField]
     private float magnitude = 0.4f;
 
-    private Vector3 origionalPos;
+    private Vector3 originalPos;
 
     /// <summary>
     /// Takes the rest position once, so shakes that overlap all put the camera back there.
     /// </summary>
     void Start()
     {
-        origionalPos = transform.localPosition;
+        originalPos = transform.localPosition;
     }
 
     /// <summary>
@@ -31,12 +31,12 @@ public class CameraShake : MonoBehaviour
         {
             float x = Random.Range(-1f, 1f) * magnitude;
             float y = Random.Range(-1f, 1f) * magnitude; 
-            transform.localPosition = new Vector3(x + origionalPos.x, y + origionalPos.y, origionalPos.z);
+            transform.localPosition = new Vector3(x + originalPos.x, y + originalPos.y, originalPos.z);
             elapsedTime += Time.deltaTime;
 
             yield return null;
         }
 
-        transform.localPosition = origionalPos;
+        transform.localPosition = originalPos;
     }
 }

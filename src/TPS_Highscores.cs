@@ -10,7 +10,7 @@ public class TPS_Highscores : MonoBehaviour
     private int hours;
     private int minutes;
     private int seconds;
-    private int miliseconds;
+    private int milliseconds;
 
     private string displayTime;
 
@@ -26,9 +26,9 @@ public class TPS_Highscores : MonoBehaviour
             hours = (int)time / 3600;
             minutes = ((int)time - (hours * 3600)) / 60;
             seconds = (int)time - ((hours * 3600) + (minutes * 60));
-            miliseconds = (int)((time - (seconds + (minutes * 60) + (hours * 3600))) * 1000);
+            milliseconds = (int)((time - (seconds + (minutes * 60) + (hours * 3600))) * 1000);
 
-            displayTime = string.Format("{0:00}:{1:00}:{2:00}:{3:000}", hours, minutes, seconds, miliseconds);
+            displayTime = string.Format("{0:00}:{1:00}:{2:00}:{3:000}", hours, minutes, seconds, milliseconds);
 
             EgyptEntries[i].text = (i+1) + ": " + displayTime;
         }

@@ -18,7 +18,7 @@ public class TPS_PauseMenu : MonoBehaviour
 
     [SerializeField] private GameObject Timer;
 
-    private float org;
+    private float savedTimeScale;
     private bool paused = false;
     public bool won = false;
 
@@ -52,7 +52,7 @@ public class TPS_PauseMenu : MonoBehaviour
                     paused = true;
                     // Saves the current time scale, so unpausing brings back the value from before
                     // the pause.
-                    org = Time.timeScale;
+                    savedTimeScale = Time.timeScale;
                     PauseMenu.SetActive(true);
                     Time.timeScale = 0;
                 }
@@ -70,8 +70,8 @@ public class TPS_PauseMenu : MonoBehaviour
     public void Play()
     {
         paused = false;
-        // Brings back the saved scale. If it was never saved, org is 0 and the game stays frozen.
-        Time.timeScale = org;
+        // Brings back the saved scale. If it was never saved, it is 0 and the game stays frozen.
+        Time.timeScale = savedTimeScale;
         PauseMenu.SetActive(false);
     }
 
