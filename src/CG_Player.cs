@@ -306,8 +306,7 @@ public class CG_Player : MonoBehaviour {
                     animator.SetTrigger("Jump");
                     PlayJumpClip();
 
-                    Vector2 jumpDir;
-                    jumpDir = new Vector2();
+                    Vector2 jumpDir = new Vector2();
 
                     if (hit.transform.position.x < transform.position.x) //if hit on left side
                     {
@@ -320,7 +319,7 @@ public class CG_Player : MonoBehaviour {
                     
                     jumpDir.y = 20;
 
-                    moveDirection = new Vector2(jumpDir.x, jumpDir.y);
+                    moveDirection = jumpDir;
 				}
 
             }
